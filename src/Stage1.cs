@@ -362,6 +362,7 @@ public class Stage1 : MonoBehaviour
         else if (currentday == 14)
         {
             photos.SetActive(true);
+            Client();
         }
         else if (currentday == 15 && !NoRomanRoute)
         {
@@ -373,15 +374,15 @@ public class Stage1 : MonoBehaviour
             MessageText.text = "От ИНФОРМАТОРА\r\nБАРИСТА, это последнее предупреждение, оборви все связи с местными.\r\n";
             Message.SetActive(true);
         }
-        else if (dayswithoutaddicted >= 5)
-        {
-            MessageText.text = "от ИНФОРМАТОРА:\r\nТы плохо справляешься.\r\n";
-            Message.SetActive(true);
-        }
         else if (dayswithoutaddicted >= 8)
         {
             SoundM.GetComponent<AudioSource>().PlayOneShot(Error);
             SceneManager.LoadScene("FiredGameOver");
+        }
+        else if (dayswithoutaddicted >= 5)
+        {
+            MessageText.text = "от ИНФОРМАТОРА:\r\nТы плохо справляешься.\r\n";
+            Message.SetActive(true);
         }
         else if (currentday > 25)
         {
@@ -541,6 +542,7 @@ public class Stage1 : MonoBehaviour
                 if (targnum == 3)
                 {
                     leaving = false;
+                    waitingtimer = 0;
                     targnum = 1;
                     clientObj.transform.position = targets[0].transform.position;
                     // While a mission message is open, the next client is held back. CloseMessage
@@ -945,8 +947,8 @@ public class Stage1 : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows a random event, or a forced one. The ids 41, 112 and 118 are overrides for kindness
-    /// and the story days. Option1, Option2 and OK then branch on eventID.
+    /// Shows a random event, or a forced one. The ids 41, 112, 118 and 124 are overrides for
+    /// kindness and the story days. Option1, Option2 and OK then branch on eventID.
     /// </summary>
     void RandomEvent()
     {
@@ -966,6 +968,10 @@ public class Stage1 : MonoBehaviour
         else if (currentday == 18 && !NoRomanRoute)
         {
             eventID = 118;
+        }
+        else if (currentday == 24 && !NoRomanRoute)
+        {
+            eventID = 124;
         }
         switch (eventID)
         {
@@ -2785,11 +2791,11 @@ public class Stage1 : MonoBehaviour
         // that day still counts.
         if (addictedcount == 0)
         {
-            PlayerPrefs.SetInt("dayswithoutaddictedDay" + currentday.ToString(), dayswithoutaddicted + 1);
+            PlayerPrefs.SetInt("dayswithoutaddicted", dayswithoutaddicted + 1);
         }
         else
         {
-            PlayerPrefs.SetInt("dayswithoutaddictedDay" + currentday.ToString(), 0);
+            PlayerPrefs.SetInt("dayswithoutaddicted", 0);
         }
 
         // Owning both the kettle and the decor moves the game to the Stage2 scene.

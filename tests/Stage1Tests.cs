@@ -1,0 +1,187 @@
+using UnityEngine;
+using Xunit;
+
+public class Stage1Tests : SceneTest
+{
+    // Starts a run anew from a later day's keys, as the day before saves them: money, coffee and
+    // each loyalty.
+    static void SaveDay(int day, int money = 1000)
+    {
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("CurrentDay", day);
+        PlayerPrefs.SetInt("MoneyDay" + day, money);
+        PlayerPrefs.SetInt("coffeeLeftDay" + day, 5);
+        PlayerPrefs.SetString("coffeeKindDay" + day, "coffeeTheCheapest");
+        foreach (string who in new[] { "Major", "Woman", "Clerk", "Bimba", "Wife", "Son" })
+            PlayerPrefs.SetInt(who + "LoyaltyDay" + day, 2);
+    }
+
+    bool SomeoneCame() => Text("Speech") != "" || Shown("eventWindow");
+
+    // Serves three 3-in-1 to the visitor at the counter, answers and leaves the cup untouched
+    // until it times out.
+    void ServeAndLetTheCupWait()
+    {
+        Click();
+        Press("ThreeInOne ThreeInOne ThreeInOne done friendly");
+        Wait(1.2f);
+    }
+
+    [Fact]
+    public void A_later_day_starts_from_its_keys_and_its_message_holds_the_first_visitor()
+    {
+        SaveDay(5, 1234);
+        PlayerPrefs.SetInt("milkLeftDay5", 2);
+        Stage1 stage = Load<Stage1>();
+        Assert.Equal("День 5", Text("DayNumberText"));
+        Assert.True(Shown("CoffeeButton") && Shown("MilkButton"));
+        Assert.False(Shown("TeaButton") || Shown("CreamButton"));
+        Assert.True(Shown("Message"));
+        Assert.Contains("10 раз", Text("MessageText"));
+        Wait(1);
+        Assert.False(SomeoneCame());
+
+        stage.CloseMessage();
+        Assert.False(Shown("Message"));
+        Assert.True(SomeoneCame());
+        stage.account();
+        Assert.Equal("Итого: 1234$", Text("Total"));
+    }
+
+    [Fact]
+    public void A_day_without_clientele_or_past_day_25_ends_the_game()
+    {
+        SaveDay(3);
+        PlayerPrefs.SetInt("ScaredBoyDay3", 1);
+        PlayerPrefs.SetInt("MajorLoyaltyDay3", 0);
+        PlayerPrefs.SetInt("WomanAddictionDay3", 8);
+        PlayerPrefs.SetInt("ClerkLoyaltyDay3", 0);
+        Load<Stage1>();
+        Assert.Null(Asked);
+        PlayerPrefs.SetInt("BimbaLoyaltyDay3", 0);
+        Load<Stage1>();
+        Assert.Equal("NoClientsGameOver", Asked);
+
+        SaveDay(26);
+        Load<Stage1>();
+        Assert.Equal("TimeOutGameOver", Asked);
+    }
+
+    [Fact]
+    public void Accepting_the_date_of_day_12_skips_to_the_next_day()
+    {
+        SaveDay(12);
+        Stage1 stage = Load<Stage1>();
+        Assert.StartsWith("Тебя пригласили на СВИДАНИЕ", Text("eventText"));
+        stage.Option1();
+        Assert.Equal(13, PlayerPrefs.GetInt("CurrentDay"));
+        Assert.Equal(1000, PlayerPrefs.GetInt("MoneyDay13"));
+        Assert.Equal("Stage1", Asked);
+    }
+
+    [Fact]
+    public void Story_and_kindness_events_follow_the_choice()
+    {
+        SaveDay(12);
+        Stage1 stage = Load<Stage1>();
+        stage.Option2();
+        stage.OK();
+        Assert.False(Shown("eventWindow"));
+        stage.nextday();
+        Assert.Equal(1, PlayerPrefs.GetInt("NoRomanRouteDay13"));
+
+        SaveDay(18);
+        Load<Stage1>().Option1();
+        Assert.True(Shown("flowers"));
+
+        SaveDay(3);
+        PlayerPrefs.SetInt("kindnessDay3", 1);
+        stage = Load<Stage1>();
+        Assert.StartsWith("Вся твоя кофейня в толпе наглых оборванцев", Text("eventText"));
+        stage.Option2();
+        stage.account();
+        Assert.Equal("Итого: 700$", Text("Total"));
+        stage.nextday();
+        Assert.Equal(0, PlayerPrefs.GetInt("kindnessDay4"));
+    }
+
+    [Fact]
+    public void The_day_ends_in_the_shop_and_saves_the_next_day_for_its_stage()
+    {
+        SaveDay(3);
+        Load<Stage1>().nextday();
+        Assert.Equal(1, PlayerPrefs.GetInt("StageNumberDay4"));
+        Assert.Equal("Stage1", Asked);
+
+        SaveDay(3, 9000);
+        Stage1 stage = Load<Stage1>();
+        stage.account();
+        Assert.Equal("Итого: 9000$", Text("Total"));
+        stage.decorScreen();
+        stage.chooseDecor();
+        Assert.True(Shown("DecorEndTable"));
+        stage.buyDecor();
+        stage.shop();
+        Assert.Equal("4000$", Text("MoneyTxt"));
+        Assert.Equal("Чайник - 3000$", Text("ProductInfo"));
+        stage.Buy();
+        Assert.Equal("1000$", Text("MoneyTxt"));
+        stage.buyDecor();
+        Assert.True(Shown("BuyError"));
+        stage.tasks();
+        Assert.Equal("Купить чайник(ВЫПОЛНЕНО)", Text("Task1"));
+        Assert.Equal("Обновить интерьер(ВЫПОЛНЕНО)", Text("Task2"));
+
+        stage.nextday();
+        Assert.Equal(4, PlayerPrefs.GetInt("CurrentDay"));
+        Assert.Equal(1000, PlayerPrefs.GetInt("MoneyDay4"));
+        Assert.Equal(4, PlayerPrefs.GetInt("coffeeLeftDay4"));
+        Assert.Equal(1, PlayerPrefs.GetInt("kettleBoughtDay4"));
+        Assert.Equal(1, PlayerPrefs.GetInt("decorBoughtDay4"));
+        Assert.Equal(2, PlayerPrefs.GetInt("StageNumberDay4"));
+        Assert.Equal("Stage2", Asked);
+        Load<Stage1>();
+        Assert.Equal("decor", Sprite("EndTable"));
+    }
+
+    [Fact]
+    public void The_streak_story_days_and_lingering_visitors_hold()
+    {
+        // Days without a dose add up across the days; five bring the warning, eight the firing.
+        SaveDay(6);
+        PlayerPrefs.SetInt("dayswithoutaddicted", 4);
+        Load<Stage1>().nextday();
+        Load<Stage1>();
+        Assert.Contains("Ты плохо справляешься.", Text("MessageText"));
+        for (int day = 7; day < 10; day++)
+            Load<Stage1>().nextday();
+        Load<Stage1>();
+        Assert.Equal("FiredGameOver", Asked);
+
+        SaveDay(14);
+        Load<Stage1>();
+        Assert.True(Shown("photos"));
+        Assert.True(SomeoneCame());
+
+        SaveDay(24);
+        Stage1 stage = Load<Stage1>();
+        Assert.StartsWith("Тебя опять пригласили на СВИДАНИЕ", Text("eventText"));
+        stage.Option1();
+        Assert.Equal("DateCutscene", Asked);
+
+        // The second visitor lingers after the cup as the first did.
+        SaveDay(3);
+        LoadUntil<Stage1>(s =>
+        {
+            Wait(0.1f);
+            ServeAndLetTheCupWait();
+            Wait(1.5f);
+        }, () => Shown("speechBubble") && !Shown("eventWindow"));
+        ServeAndLetTheCupWait();
+        Assert.False(Shown("Cup"));
+        Wait(0.5f);
+        Assert.False(Shown("speechBubble") || Shown("eventWindow"));
+        Wait(1);
+        Assert.True(Shown("speechBubble") || Shown("eventWindow"));
+    }
+}
