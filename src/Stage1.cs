@@ -398,18 +398,18 @@ public class Stage1 : MonoBehaviour
             CoffeeButton.SetActive(true);
 
             // The coffee and tea grades multiply together into the tip bonus. For example,
-            // expensive coffee with expensive tea gives 1.2 × 1.1 = 1.32, so a 300 tip becomes
-            // 396.
+            // expensive coffee with expensive tea gives 1.3 × 1.1 = 1.43, so a 300 tip becomes
+            // 428 once the float product is truncated.
             switch (coffeeKind)
             {
                 case "coffeeTolerable":
                     bonus *= 1.1f;
                     break;
                 case "coffeeMid":
-                    bonus *= 1.15f;
+                    bonus *= 1.2f;
                     break;
                 case "coffeeExpensive":
-                    bonus *= 1.2f;
+                    bonus *= 1.3f;
                     break;
             }
         }
@@ -603,7 +603,7 @@ public class Stage1 : MonoBehaviour
             SoundM.GetComponent<AudioSource>().PlayOneShot(Bell);
             amountofclients++;
             System.Random rand = new System.Random();
-            clientID = rand.Next(0, clientNames.Count - 1);
+            clientID = rand.Next(0, clientNames.Count);
             orderer = clientNames[clientID];
             // Kindness and the story days replace whatever was drawn with an event. RandomEvent
             // then picks the matching special event.
@@ -699,7 +699,7 @@ public class Stage1 : MonoBehaviour
                         }
                         else
                         {
-                            n = rand.Next(0, 2);
+                            n = rand.Next(0, 3);
                             switch (n)
                             {
                                 case 0:
@@ -734,7 +734,7 @@ public class Stage1 : MonoBehaviour
                             clientObj.GetComponent<Image>().sprite = WomanAddiction2;
                         }
                         SoundM.GetComponent<AudioSource>().PlayOneShot(voicefemale1womanordering);
-                        n = rand.Next(0, 2);
+                        n = rand.Next(0, 3);
                         if (currentday == 2)
                         {
                             n = 0;
@@ -828,7 +828,7 @@ public class Stage1 : MonoBehaviour
                             clientObj.GetComponent<Image>().sprite = TiredGirlAddiction2;
                         }
                         SoundM.GetComponent<AudioSource>().PlayOneShot(voicefemale1tiredgirlordering);
-                        n = rand.Next(0, 3);
+                        n = rand.Next(0, 4);
                         if (currentday == 2)
                         {
                             n = rand.Next(0, 2);
@@ -871,7 +871,7 @@ public class Stage1 : MonoBehaviour
                             clientObj.GetComponent<Image>().sprite = WifeAddiction2;
                         }
                         SoundM.GetComponent<AudioSource>().PlayOneShot(voicefemale1bimbaordering);
-                        n = rand.Next(0, 2);
+                        n = rand.Next(0, 3);
                         if (currentday == 2)
                         {
                             n = rand.Next(0, 2);
@@ -954,7 +954,7 @@ public class Stage1 : MonoBehaviour
     {
         option1 = false;
         System.Random rand = new System.Random();
-        eventID = rand.Next(0, 4);
+        eventID = rand.Next(0, 5);
         if (kindness)
         {
             // Kindness is set by giving money in event 4. It turns the next visit into event 41,
@@ -1421,7 +1421,7 @@ public class Stage1 : MonoBehaviour
                     }
                     // Sweetness is read from the lit sweet bars, so two sweet ingredients or one
                     // cream are needed besides the tea.
-                    if (result >= 1 && sweetbarnum > 2)
+                    if (result >= 1 && sweetbarnum > 1)
                     {
                         money += 100;
                     }
@@ -1738,8 +1738,8 @@ public class Stage1 : MonoBehaviour
         switch (orderer)
         {
             case "Major":
-                // The tip scales with the grade bonus and is truncated. For example, 300 × 1.15 =
-                // 345.
+                // The tip scales with the grade bonus and is truncated. For example, 300 × 1.2 =
+                // 360.
                 tips += (int)(300*bonus);
                 money += (int)(300 * bonus);
                 noattention = true;

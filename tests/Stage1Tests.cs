@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -183,5 +184,138 @@ public class Stage1Tests : SceneTest
         Assert.False(Shown("speechBubble") || Shown("eventWindow"));
         Wait(1);
         Assert.True(Shown("speechBubble") || Shown("eventWindow"));
+    }
+
+    [Fact]
+    public void A_day_two_order_cooked_right_pays_100_more_than_cooked_wrong()
+    {
+        // Three coffees are right for these orders, and three 3-in-1 are wrong.
+        string[] strong = { "Сделай, что-то ужасно горькое, люблю трудности", "Ч-что-то крепкое, да…", "Кофе", "Самое крепкое, что у вас есть" };
+        foreach ((string drink, string earned) in new[] { ("Coffee Coffee Coffee", "Заработано: 100$"), ("ThreeInOne ThreeInOne ThreeInOne", "Заработано: 0$") })
+        {
+            SaveDay(2);
+            LoadUntil<Stage1>(stage => Wait(0.1f), () => Array.IndexOf(strong, Text("Speech")) >= 0);
+            Click();
+            Assert.True(Shown("CookScreen"));
+            Press(drink + " done account");
+            Assert.Equal(earned, Text("Earned"));
+            Assert.True(Shown("Answer"));
+        }
+    }
+
+    [Theory]
+    [InlineData("OnlyThreeInOne", "ThreeInOne ThreeInOne ThreeInOne", "ThreeInOne ThreeInOne Coffee")]
+    [InlineData("LatteAndCheesecake", "Coffee Milk Milk", "Coffee Coffee Milk")]
+    [InlineData("Bitter", "Tea Coffee Milk", "Coffee Milk Milk")]
+    [InlineData("\u0421appuccino", "Coffee Coffee Milk", "Coffee Milk Milk")]
+    [InlineData("SweetTea", "Tea Milk Milk", "Tea Tea Milk")]
+    [InlineData("AnyTea", "Tea Coffee Coffee", "Coffee Coffee Coffee")]
+    [InlineData("Anything", "Milk Milk Milk", null)]
+    [InlineData("TeaWithMilkAndCheesecake", "Tea Milk Milk", "Tea Cream Cream")]
+    [InlineData("TeaWithCreamAndCupcake", "Tea Cream Cream", "Tea Milk Milk")]
+    [InlineData("AnyCoffee", "Coffee Milk Milk", "Tea Milk Milk")]
+    [InlineData("AnyTeaAndCheesecake", "Tea Tea Tea", "Coffee Coffee Coffee")]
+    [InlineData("Raf", "Coffee Cream Cream", "Coffee Coffee Cream")]
+    [InlineData("TheMostBitter", "Coffee Tea Coffee", "Coffee Coffee Milk")]
+    [InlineData("TeaWithMilkOrCreamAndCupcake", "Tea Cream Tea", "Tea Tea Tea")]
+    [InlineData("LightTea", "Tea Milk Milk", "Tea Coffee Milk")]
+    [InlineData("UnusualAndNotBitter", "ThreeInOne ThreeInOne ThreeInOne", "ThreeInOne ThreeInOne Milk")]
+    [InlineData("OnlyMilk", "Milk Milk Milk", "Milk Milk Cream")]
+    [InlineData("VerySweetTea", "Tea Cream Milk", "Tea Milk Milk")]
+    [InlineData("Beatiful", "Tea Milk Milk", "Coffee Milk Milk")]
+    public void Done_grades_the_drink_against_the_order(string order, string right, string wrong)
+    {
+        SaveDay(3);
+        Load<Stage1>();
+        foreach (string drink in new[] { right, wrong })
+        {
+            if (drink == null)
+                continue;
+            Draw("ordered", order);
+            Press(drink + " done account");
+            Assert.Equal("Итого: 1100$", Text("Total"));
+        }
+    }
+
+    [Fact]
+    public void A_dessert_pays_200_only_when_the_order_asked_for_it()
+    {
+        SaveDay(3);
+        PlayerPrefs.SetInt("cupcakeLeftDay3", 2);
+        PlayerPrefs.SetInt("cheesecakeLeftDay3", 2);
+        Load<Stage1>();
+        Assert.True(Shown("cupcakeImage") && Shown("cheesecakeImage"));
+        Draw("ordered", "TeaWithCreamAndCupcake");
+        Press("Tea Cream Cream done");
+        Assert.True(Shown("cupcakeButton") && Shown("cheesecakeButton"));
+        Assert.False(Shown("Answer"));
+        Press("Cheesecake account");
+        Assert.True(Shown("Answer"));
+        Assert.Equal("Итого: 1100$", Text("Total"));
+
+        Draw("ordered", "TeaWithCreamAndCupcake");
+        Press("Tea Cream Cream done Cupcake account");
+        Assert.Equal("Итого: 1400$", Text("Total"));
+        Draw("ordered", "AnyTea");
+        Press("Tea Tea Tea done Cupcake account");
+        Assert.Equal("Итого: 1500$", Text("Total"));
+    }
+
+    [Theory]
+    [InlineData("coffeeTheCheapest", 300)]
+    [InlineData("coffeeTolerable", 330)]
+    [InlineData("coffeeMid", 360)]
+    [InlineData("coffeeExpensive", 390)]
+    public void A_tip_grows_with_the_coffee_grade(string coffee, int tip)
+    {
+        SaveDay(3);
+        PlayerPrefs.SetString("coffeeKindDay3", coffee);
+        Load<Stage1>();
+        Draw("orderer", "Major");
+        Press("flirt account");
+        Assert.Equal("Чаевые: " + tip + "$", Text("Tips"));
+    }
+
+    [Fact]
+    public void Doses_count_from_the_day_start_and_the_pair_at_eight_wins()
+    {
+        SaveDay(14);
+        PlayerPrefs.SetInt("warnings", 4);
+        PlayerPrefs.SetInt("MajorAddictionDay14", 3);
+        PlayerPrefs.SetInt("WifeAddictionDay14", 7);
+        PlayerPrefs.SetInt("SonAddictionDay14", 7);
+        void Dose(string who)
+        {
+            Draw("orderer", who);
+            Press("ThreeInOne ThreeInOne ThreeInOne done friendly cup");
+        }
+        Stage1 stage = Load<Stage1>();
+        Dose("Major");
+        Assert.False(Shown("Message"));
+        Dose("Major");
+        Assert.EndsWith("вы снимаетесь с этой миссии.", Text("MessageText"));
+        stage.CloseMessage();
+        Assert.Equal("FiredGameOver", Asked);
+
+        Load<Stage1>();
+        Dose("Wife");
+        Assert.Null(Asked);
+        Dose("Son");
+        Assert.Equal("VictoryCutscene", Asked);
+        Assert.False(Shown("Message"));
+    }
+
+    [Fact]
+    public void Every_visitor_event_and_order_can_be_drawn()
+    {
+        SaveDay(3);
+        LoadUntil<Stage1>(stage => { }, () => Sprite("clientObj") == "TiredGirl");
+        LoadUntil<Stage1>(stage => { }, () => Text("eventText").StartsWith("У тебя просит помощи нищая"));
+        LoadUntil<Stage1>(stage => { }, () => Text("Speech") == "Хммм… можно что-то приятное, как эта кофейня?");
+        LoadUntil<Stage1>(stage => { }, () => Text("Speech") == "Чай со сливками и кексом");
+        LoadUntil<Stage1>(stage => { }, () => Text("Speech") == "Что-то успокаивающее и кекс");
+        SaveDay(14);
+        LoadUntil<Stage1>(stage => { }, () => Sprite("clientObj") == "Son");
+        LoadUntil<Stage1>(stage => { }, () => Text("Speech") == "Просто молока");
     }
 }
