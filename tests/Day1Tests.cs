@@ -3,8 +3,6 @@ using Xunit;
 
 public class Day1Tests : SceneTest
 {
-    Day1 LoadVisitor() => LoadUntil<Day1>(day => day.CloseMessage(), () => !Shown("eventWindow"));
-
     // Takes the order of the visitor walking in and serves three 3-in-1.
     void Cook()
     {
@@ -16,7 +14,7 @@ public class Day1Tests : SceneTest
     [Fact]
     public void A_visitor_is_served_dosed_and_followed_by_the_next()
     {
-        Day1 day = LoadVisitor();
+        Day1 day = LoadUntil<Day1>(d => d.CloseMessage(), () => !Shown("eventWindow"));
         Wait(0.1f);
         Assert.True(Shown("speechBubble"));
         scene.Objects["settingsMenu"].SetActive(true);
