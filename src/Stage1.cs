@@ -615,7 +615,7 @@ public class Stage1 : MonoBehaviour
             {
                 orderer = "Event";
             }
-            else if (currentday == 18 && !NoRomanRoute)
+            else if (currentday == 18 && !NoRomanRoute && !flowers.activeSelf)
             {
                 orderer = "Event";
             }
@@ -965,7 +965,7 @@ public class Stage1 : MonoBehaviour
         {
             eventID = 112;
         }
-        else if (currentday == 18 && !NoRomanRoute)
+        else if (currentday == 18 && !NoRomanRoute && !flowers.activeSelf)
         {
             eventID = 118;
         }
@@ -1158,14 +1158,14 @@ public class Stage1 : MonoBehaviour
             }
             else
             {
-                Client();
                 eventWindow.SetActive(false);
+                Client();
             }
         }
         else
         {
-            Client();
             eventWindow.SetActive(false);
+            Client();
         }
     }
 

@@ -87,7 +87,7 @@ public class Stage1Tests : SceneTest
         Stage1 stage = Load<Stage1>();
         stage.Option2();
         stage.OK();
-        Assert.False(Shown("eventWindow"));
+        Assert.True(SomeoneCame());
         stage.nextday();
         Assert.Equal(1, PlayerPrefs.GetInt("NoRomanRouteDay13"));
 
@@ -104,6 +104,26 @@ public class Stage1Tests : SceneTest
         Assert.Equal("Итого: 700$", Text("Total"));
         stage.nextday();
         Assert.Equal(0, PlayerPrefs.GetInt("kindnessDay4"));
+    }
+
+    [Fact]
+    public void A_visit_that_is_an_event_after_an_event_shows_it_and_the_day_goes_on()
+    {
+        SaveDay(3);
+        Load<Stage1>();
+        Draw("eventID", 4);
+        Press("Option1 OK");
+        Assert.True(Shown("eventWindow"));
+        Assert.StartsWith("Вся твоя кофейня в толпе наглых оборванцев", Text("eventText"));
+        scene.Texts["Speech"].text = "";
+        Press("Option2 OK");
+        Assert.True(SomeoneCame());
+
+        SaveDay(18);
+        Load<Stage1>();
+        Press("Option1 OK");
+        Assert.True(SomeoneCame());
+        Assert.False(Shown("eventWindow") && Text("eventText").StartsWith("Тебе оставили цветы"));
     }
 
     [Fact]
