@@ -306,6 +306,7 @@ public class Day1 : MonoBehaviour
             {
                 Cup.SetActive(false);
                 leaving = true;
+                noattention = false;
                 drugtimer = 0f;
             }
         }
@@ -377,7 +378,8 @@ public class Day1 : MonoBehaviour
         }
     }
     /// <summary>
-    /// Runs when the warning message is closed. Up to 4 warnings the day goes on. The 5th warning
+    /// Runs when the warning message is closed. Up to 4 warnings the day goes on: the next customer
+    /// comes now, or at the exit while the served one is still on the way out. The 5th warning
     /// loads the fired game-over scene, which matches the message cup() shows once 4 - warnings
     /// goes negative.
     /// </summary>
@@ -386,7 +388,8 @@ public class Day1 : MonoBehaviour
         if (warnings <= 4)
         {
             Message.SetActive(false);
-            Client();
+            if (!leaving && !BoyAddiction)
+                Client();
         }
         else
         {

@@ -81,12 +81,17 @@ public class Prototype : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call shows the next ingredient and two more bars. Bars needs twice as many entries as
-    /// Ingredients, or indexing runs past the array.
+    /// Each call shows the next ingredient and two more bars, and does nothing once every
+    /// ingredient is shown. Bars needs twice as many entries as Ingredients, or indexing runs past
+    /// the array.
     /// </summary>
     public void coffee()
     {
         
+        if (ingrnum == Ingredients.Length)
+        {
+            return;
+        }
         Ingredients[ingrnum].SetActive(true);
         ingrnum++;
         for (int a = 0; a < 1; a++)

@@ -499,6 +499,7 @@ public class Stage1 : MonoBehaviour
             {
                 Cup.SetActive(false);
                 leaving = true;
+                noattention = false;
                 drugtimer = 0.0f;
             }
         }
@@ -581,11 +582,14 @@ public class Stage1 : MonoBehaviour
             specialmessage = false;
         }
         // Five or more warnings end the mission. Otherwise the message closes and the next client
-        // is spawned here.
+        // is spawned here, or at the exit while the served one is still on the way out.
         if (warnings <= 4)
         {
             Message.SetActive(false);
-            Client();
+            if (!leaving && !BoyAddiction)
+            {
+                Client();
+            }
         }
         else
         {

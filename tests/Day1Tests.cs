@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -134,6 +135,18 @@ public class Day1Tests : SceneTest
         Assert.EndsWith("вы снимаетесь с этой миссии.", Text("MessageText"));
         day.CloseMessage();
         Assert.Equal("FiredGameOver", Asked);
+
+        // A warning closed while the dosed visitor is still on the way out lets the next one in at
+        // the exit.
+        day = Load<Day1>();
+        Draw("clientNames", new List<string> { "Clerk" });
+        Dose("Major", "flirt");
+        Dose("Major", "flirt");
+        day.CloseMessage();
+        Assert.Equal("MajorAddiction1", Sprite("clientObj"));
+        Wait(3);
+        Assert.Equal("Clerk", Sprite("clientObj"));
+        Assert.True(Shown("speechBubble"));
 
         Load<Day1>();
         Dose("Boy", "friendly");

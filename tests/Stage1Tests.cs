@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -323,6 +324,21 @@ public class Stage1Tests : SceneTest
         Dose("Son");
         Assert.Equal("VictoryCutscene", Asked);
         Assert.False(Shown("Message"));
+
+        // A warning closed while the dosed visitor is still on the way out lets the next one in at
+        // the exit.
+        SaveDay(3);
+        stage = Load<Stage1>();
+        Wait(0.1f);
+        Click();
+        Draw("clientNames", new List<string> { "Clerk" });
+        Dose("Major");
+        Dose("Major");
+        stage.CloseMessage();
+        Assert.Equal("MajorAddiction1", Sprite("clientObj"));
+        Wait(3);
+        Assert.Equal("Clerk", Sprite("clientObj"));
+        Assert.True(Shown("speechBubble"));
     }
 
     [Fact]
